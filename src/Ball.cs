@@ -38,6 +38,7 @@ public class Ball : MonoBehaviour {
 	{
 		ballNb = 50;
 		score = 0;
+		BreakGlass.isDead = false;
 		text.text = ballNb + "";
 	}
 
