@@ -112,11 +112,6 @@ public static class Game {
 		return label;
 	}
 
-	/// <summary>A prefab is built like any object, with its children, then taken out of the scene.</summary>
-	static void Prefab (GameObject go) {
-		Engine.Unlist (go);
-	}
-
 	static GameObject Glass (GameObject group, string name, float x) {
 		GameObject go = Make (name, group);
 		go.transform.localPosition = new Vector3 (x, 1, 0);
@@ -164,7 +159,8 @@ public static class Game {
 		ballPrefab.AddComponent<Collider> ();
 		ballPrefab.AddComponent<Rigidbody> ().mass = 2;
 		ballPrefab.AddComponent<GlassBreaker> ();
-		Prefab (ballPrefab);
+		// A prefab is built like any object, with its children, then taken out of the scene.
+		Engine.Unlist (ballPrefab);
 
 		GameObject groupe1 = Group ("groupe1");
 		Glass (groupe1, "glass", -1);
@@ -182,9 +178,9 @@ public static class Game {
 		GameObject trap = Make ("glassDead", groupe3);
 		trap.AddComponent<Collider> ();
 		trap.AddComponent<glassDead> ().ok = Glass (groupe3, "glassFall", 0);
-		Prefab (groupe1);
-		Prefab (groupe2);
-		Prefab (groupe3);
+		Engine.Unlist (groupe1);
+		Engine.Unlist (groupe2);
+		Engine.Unlist (groupe3);
 
 		GameObject tiles = Make ("TileManager");
 		tiles.transform.position = new Vector3 (0, 0, 7.5f);
