@@ -11,7 +11,7 @@ public static class Game {
 
 	static readonly string[] buttons = { "GameStart", "Sound", "Shop", "BackShop", "Buy1", "Buy2", "Buy3", "Buy4", "Buy5", "Buy6", "Buy7", "Buy8", "DefaultColor", "ReloadLevel", "Rate", "FacebookShare" };
 
-	static GameObject canvas, player, light;
+	static GameObject canvas, light;
 
 	public static void Main () {
 		Start ();
@@ -141,7 +141,7 @@ public static class Game {
 	public static void Build () {
 		Console.WriteLine ("level " + Application.loadedLevel + " loaded");
 
-		player = Make ("Player", null, "Player");
+		GameObject player = Make ("Player", null, "Player");
 		player.AddComponent<Collider> ();
 		player.AddComponent<Renderer> ();
 		Movement movement = player.AddComponent<Movement> ();

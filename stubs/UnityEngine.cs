@@ -281,7 +281,7 @@ namespace UnityEngine {
 		/// <summary>Clears the scene, has the host build the level again, then wakes its active objects.</summary>
 		public static void Load (Action build) {
 			Engine.build = build;
-			foreach (GameObject go in scene.ToArray ()) if (go.listed && go.transform.parent == null) Object.Destroy (go);
+			foreach (GameObject go in scene.ToArray ()) if (go.transform.parent == null) Object.Destroy (go);
 			build ();
 			foreach (GameObject go in scene.ToArray ()) if (go.transform.parent == null && go.activeSelf) Switch (go, true);
 		}
