@@ -7,7 +7,7 @@ public class LooseTxt : MonoBehaviour {
 
 	void Awake()
 	{
-		someText1 = GetComponent<Text>() as Text;
+		someText1 = GetComponent<Text>();
 	}
 
 

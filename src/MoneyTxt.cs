@@ -8,7 +8,7 @@ public class MoneyTxt : MonoBehaviour
 
 	void Awake()
 	{
-		someText = GetComponent<Text>() as Text;
+		someText = GetComponent<Text>();
 	}
 
 
