@@ -3,17 +3,17 @@ using UnityEngine.UI;
 
 public class LooseTxt : MonoBehaviour {
 
-	public Text someText1;
+	public Text someText;
 
 	void Awake()
 	{
-		someText1 = GetComponent<Text>();
+		someText = GetComponent<Text>();
 	}
 
 
 	void Update()
 	{
 		// Rebuilt every frame so the label follows Ball.score without any event wiring.
-		someText1.text = "Score: " + Ball.score;
+		someText.text = "Score: " + Ball.score;
 	}
 }
