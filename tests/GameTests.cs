@@ -8,7 +8,7 @@ using Xunit;
 
 /// <summary>
 /// Each test loads the example's scene with clean prefs and drives it with the example's commands:
-/// first one test a job of ../shared/JOBS.md, then the rules the jobs rest on.
+/// first one test for each thing the game does, then the rules these rest on.
 /// </summary>
 public class GameTests {
 
